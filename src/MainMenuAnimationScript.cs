@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class MainMenuAnimationScript : MonoBehaviour
+{
+    public GameObject img1, img2, img3, img4;
+    int currentImg;
+	// Use this for initialization
+	void Start ()
+    {
+        Time.timeScale = 1f;
+        currentImg = 1;
+        // Shows a new image every 6 seconds, going through images 1 to 4 in turn.
+        InvokeRepeating("playAnimation", 0f, 6f);
+
+    }
+	
+    void playAnimation()
+    {
+        // HideAll is empty, so images shown earlier stay active.
+        HideAll();
+        if(currentImg == 1)
+        {
+            img1.SetActive(true);
+        }
+        else if(currentImg == 2)
+        {
+            img2.SetActive(true);
+        }
+        else if (currentImg == 3)
+        {
+            img3.SetActive(true);
+        }
+        else if (currentImg == 4)
+        {
+            img4.SetActive(true);
+        }
+        currentImg++;
+        if (currentImg > 4)
+        {
+            currentImg = 1;
+        }
+    }
+    void HideAll()
+    {
+    }
+}
