@@ -4,8 +4,7 @@ using UnityEngine;
 public class ColliderForGameOver : MonoBehaviour
 {
     /// <summary>
-    /// Static, so it outlives scene reloads. Another script must reset it or later levels can never
-    /// fail.
+    /// Static, so it outlives scene reloads; GameplayScript.Awake clears it for each level.
     /// </summary>
     public static bool fail = false;
     void OnTriggerEnter(Collider other)

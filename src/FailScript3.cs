@@ -12,7 +12,7 @@ public class FailScript3 : MonoBehaviour
     void Start()
     {
         Distance = 0;
-        int bus = PlayerPrefs.GetInt("SelectedBus");
+        int bus = PlayerPrefs.GetInt("SelectedBus", 1);
         // SelectedBus is 1-based, so bus 1 maps to Buses[0]; a value of 0 or above Buses.Length
         // throws here.
         player = Buses[bus - 1].gameObject;

@@ -36,6 +36,7 @@ public class GameplayScript : MonoBehaviour
     {
         // Static state lives on across scene loads, so it is cleared before each level starts.
         FailScript3.isdis = false;
+        ColliderForGameOver.fail = false;
         GameObject abc = Instantiate(Resources.Load("Env", typeof(GameObject))) as GameObject;
        
         currentMode = PlayerPrefs.GetInt("SelectedMode", 1);
@@ -97,6 +98,20 @@ public class GameplayScript : MonoBehaviour
         isGameStarted = false;
         isGameComplete = false;
         HideGameButtons();
+    }
+    void Update()
+    {
+        // The level clock runs only during play, and running out starts the fail flow once.
+        if (isGameStarted && !isGameComplete && currentTime > 0)
+        {
+            currentTime -= Time.deltaTime;
+            if (currentTime <= 0)
+            {
+                currentTime = 0;
+                GameFailforAdsCalling();
+            }
+            TimeText.text = ToMinuteSeconds(currentTime);
+        }
     }
     public void HideGameButtons()
     {

@@ -16,7 +16,6 @@ public class MainMenuAnimationScript : MonoBehaviour
 	
     void playAnimation()
     {
-        // HideAll is empty, so images shown earlier stay active.
         HideAll();
         if(currentImg == 1)
         {
@@ -42,5 +41,9 @@ public class MainMenuAnimationScript : MonoBehaviour
     }
     void HideAll()
     {
+        img1.SetActive(false);
+        img2.SetActive(false);
+        img3.SetActive(false);
+        img4.SetActive(false);
     }
 }

@@ -42,8 +42,8 @@ public class ParkingPositionScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int selected = PlayerPrefs.GetInt("SelectedBus");
-        // SelectedBus is 1-based; an unset value of 0 would index Buses at -1 and throw.
+        int selected = PlayerPrefs.GetInt("SelectedBus", 1);
+        // SelectedBus is 1-based; an unset key reads as bus 1.
         playerbus = Buses[selected-1].gameObject;
         // PassengerCount is static and shared with PassengerEndPosition, so it is reset here for
         // each spot.

@@ -76,4 +76,82 @@ public abstract class EngineTest
         Host.Frame(0.05f);
         return menu;
     }
+
+    /// <summary>
+    /// The "Level1" scene's shared objects and its GameplayScript with two levels, the bus "Bus1"
+    /// and its collider "BusBody"; no frame has run yet.
+    /// </summary>
+    protected static GameplayScript Level()
+    {
+        // A level is reached from the main menu, whose start initializes the ads.
+        Menu();
+        Application.LoadLevel("Level1");
+        Add<AudioSource>("buttonclick");
+        Add<AdsCalling>("Ads");
+        Add<EVP.VehicleCameraController>("Main Camera");
+        foreach (string sound in new[] { "Police Sound", "LevelFailSound", "LevelCompleteSound" })
+        {
+            Add<AudioSource>(sound);
+        }
+        foreach (string image in new[] { "failImg", "completeImg", "1s", "2s", "3s", "4s", "5s" })
+        {
+            Add<Image>(image).enabled = false;
+        }
+        GameplayScript game = Add<GameplayScript>("Gameplay");
+        game.Buses = Obj("Buses");
+        GameObject bus = Obj("Bus1", game.Buses);
+        bus.tag = "Bus";
+        bus.AddComponent<Rigidbody>();
+        Obj("BusBody", bus).tag = "Player";
+        Player = bus.transform.GetChild(0).gameObject.AddComponent<Collider>();
+        game.GameButtons = Many(15, "Button");
+        game.Levels = Many(2, "Level");
+        game.LevelBusPositions = Many(2, "BusStart", active: false);
+        game.BusParkingPosition = Many(2, "ParkingMarker");
+        foreach (GameObject marker in game.BusParkingPosition)
+        {
+            Many(5, marker.name + "Bus", marker, false);
+        }
+        game.LevelTime = new float[] { 125, 90 };
+        game.TimeText = Add<Text>("Time");
+        game.LevelText = Add<Text>("LevelName");
+        game.CrashText = Add<Text>("CrashText");
+        game.start = Obj("StartPanel");
+        game.vide = Obj("VideoPanel");
+        game.ssound = Obj("GameSound");
+        game.plzwait = Obj("PleaseWait", active: false);
+        game.failanim = new[] { Add<Animator>("FailAnim").gameObject };
+        game.companim = new[] { Add<Animator>("CompleteAnim").gameObject };
+        game.GameFailDialog = Add<GameFailScript>("GameFailDialog", active: false).gameObject;
+        GameCompleteScript complete = Add<GameCompleteScript>("GameCompleteDialog", active: false);
+        complete.stars = Many(3, "Star", complete.gameObject, false);
+        game.GameCompleteDialog = complete.gameObject;
+        game.DisatanceImg = Add<Slider>("Distance", active: false);
+        game.DisatanceImg.maxValue = 50;
+        Add<Image>("DistanceFill", game.DisatanceImg.gameObject);
+        ObjectiveDialogScript objective = Add<ObjectiveDialogScript>("Objective");
+        objective.ObjectiveDialog = Obj("ObjectiveDialog", active: false);
+        objective.Objanim = new[] { Add<Animator>("ObjectiveAnim").gameObject };
+        objective.Steering = Obj("Steering");
+        objective.LeftButton = Obj("LeftButton");
+        objective.RightButton = Obj("RightButton");
+        return game;
+    }
+
+    protected static Collider Player;
+
+    protected static GameObject Bus => Player.transform.parent.gameObject;
+
+    /// <summary>
+    /// The player presses OK on the objective dialog, and play begins.
+    /// </summary>
+    protected static void Play()
+    {
+        UnityEngine.Object.FindObjectOfType<ObjectiveDialogScript>().OkButtonClicked();
+    }
+
+    protected static void Touch(Component trigger, Component other)
+    {
+        trigger.gameObject.SendMessage("OnTriggerEnter", other);
+    }
 }

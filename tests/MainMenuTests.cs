@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -24,5 +25,25 @@ public class MainMenuTests : EngineTest
         Assert.True(Active("RateUsDialog"));
         Assert.False(Active("MainMenuButtons"));
         Assert.Equal(4, PlayerPrefs.GetInt("ShowRateDialog"));
+    }
+}
+
+public class SlideshowTests : EngineTest
+{
+    [Fact]
+    public void SlideshowShowsOneImageAtATimeEverySixSeconds()
+    {
+        MainMenuAnimationScript show = Add<MainMenuAnimationScript>("Slideshow");
+        string[] names = { "img1", "img2", "img3", "img4" };
+        GameObject[] images = names.Select(n => Obj(n, active: false)).ToArray();
+        (show.img1, show.img2, show.img3, show.img4) = (images[0], images[1], images[2], images[3]);
+        string Shown() => string.Join(",", names.Where(Active));
+        Host.Frame(0.05f);
+        Assert.Equal("img1", Shown());
+        foreach (string expected in new[] { "img2", "img3", "img4", "img1" })
+        {
+            Run(6);
+            Assert.Equal(expected, Shown());
+        }
     }
 }
