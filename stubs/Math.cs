@@ -20,6 +20,8 @@ namespace UnityEngine
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => From(N.Vector3.Lerp(a.ToNumerics(), b.ToNumerics(), System.Math.Clamp(t, 0f, 1f)));
 
+        public override string ToString() => $"({x}, {y}, {z})";
+
         N.Vector3 ToNumerics() => new N.Vector3(x, y, z);
         static Vector3 From(N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
     }

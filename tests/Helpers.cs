@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -40,6 +41,29 @@ public abstract class EngineTest
     }
 
     /// <summary>
+    /// Makes an object carrying T and fills T's empty public GameObject and component fields, each
+    /// with a new object named after the field: an inactive one, or one carrying that component.
+    /// </summary>
+    protected static T Make<T>(string name) where T : MonoBehaviour
+    {
+        T script = Add<T>(name);
+        foreach (FieldInfo field in typeof(T).GetFields().Where(f => !f.IsStatic && f.GetValue(script) == null))
+        {
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(script, Obj(field.Name, active: false));
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                field.SetValue(script, AddTo.MakeGenericMethod(field.FieldType).Invoke(Obj(field.Name), null));
+            }
+        }
+        return script;
+    }
+
+    static readonly MethodInfo AddTo = typeof(GameObject).GetMethod("AddComponent");
+
+    /// <summary>
     /// Runs frames of 0.05 s for the given seconds.
     /// </summary>
     protected static void Run(float seconds)
@@ -63,22 +87,13 @@ public abstract class EngineTest
         Application.LoadLevel("MainMenu");
         Add<AudioSource>("buttonclick");
         Add<AdsCalling>("Ads");
-        MainMenuScriptNew menu = Add<MainMenuScriptNew>("Menu");
-        menu.MainMenuButtons = Obj("MainMenuButtons", active: false);
-        menu.RateUsDialog = Obj("RateUsDialog", active: false);
-        menu.ExitDialog = Obj("ExitDialog", active: false);
-        menu.Exitanim = Add<Animator>("ExitAnim");
-        menu.Objanim = Add<Animator>("RateAnim");
-        menu.SettingMode = Obj("SettingMode", active: false);
-        menu.panellMain = Obj("panellMain", menu.SettingMode);
-        menu.panellMode = Obj("panellMode", menu.SettingMode);
-        menu.ModeSelection = Obj("ModeSelection", active: false);
+        MainMenuScriptNew menu = Make<MainMenuScriptNew>("Menu");
         Host.Frame(0.05f);
         return menu;
     }
 
     /// <summary>
-    /// The "Level1" scene's shared objects and its GameplayScript with two levels, the bus "Bus1"
+    /// The "Level1" scene's shared objects and its GameplayScript with three levels, the bus "Bus1"
     /// and its collider "BusBody"; no frame has run yet.
     /// </summary>
     protected static GameplayScript Level()
@@ -97,44 +112,31 @@ public abstract class EngineTest
         {
             Add<Image>(image).enabled = false;
         }
-        GameplayScript game = Add<GameplayScript>("Gameplay");
-        game.Buses = Obj("Buses");
+        GameplayScript game = Make<GameplayScript>("Gameplay");
+        game.Buses.SetActive(true);
         GameObject bus = Obj("Bus1", game.Buses);
         bus.tag = "Bus";
         bus.AddComponent<Rigidbody>();
-        Obj("BusBody", bus).tag = "Player";
-        Player = bus.transform.GetChild(0).gameObject.AddComponent<Collider>();
+        Player = Add<Collider>("BusBody", bus);
+        Player.gameObject.tag = "Player";
         game.GameButtons = Many(15, "Button");
-        game.Levels = Many(2, "Level");
-        game.LevelBusPositions = Many(2, "BusStart", active: false);
-        game.BusParkingPosition = Many(2, "ParkingMarker");
+        game.Levels = Many(3, "Level");
+        game.LevelBusPositions = Many(3, "BusStart", active: false);
+        game.BusParkingPosition = Many(3, "ParkingMarker");
         foreach (GameObject marker in game.BusParkingPosition)
         {
             Many(5, marker.name + "Bus", marker, false);
         }
-        game.LevelTime = new float[] { 125, 90 };
-        game.TimeText = Add<Text>("Time");
-        game.LevelText = Add<Text>("LevelName");
-        game.CrashText = Add<Text>("CrashText");
-        game.start = Obj("StartPanel");
-        game.vide = Obj("VideoPanel");
-        game.ssound = Obj("GameSound");
-        game.plzwait = Obj("PleaseWait", active: false);
+        game.LevelTime = new float[] { 125, 90, 60 };
+        game.start.SetActive(true);
+        game.vide.SetActive(true);
         game.failanim = new[] { Add<Animator>("FailAnim").gameObject };
         game.companim = new[] { Add<Animator>("CompleteAnim").gameObject };
-        game.GameFailDialog = Add<GameFailScript>("GameFailDialog", active: false).gameObject;
-        GameCompleteScript complete = Add<GameCompleteScript>("GameCompleteDialog", active: false);
-        complete.stars = Many(3, "Star", complete.gameObject, false);
-        game.GameCompleteDialog = complete.gameObject;
-        game.DisatanceImg = Add<Slider>("Distance", active: false);
+        game.GameFailDialog.AddComponent<GameFailScript>();
+        game.GameCompleteDialog.AddComponent<GameCompleteScript>().stars = Many(3, "Star", active: false);
         game.DisatanceImg.maxValue = 50;
         Add<Image>("DistanceFill", game.DisatanceImg.gameObject);
-        ObjectiveDialogScript objective = Add<ObjectiveDialogScript>("Objective");
-        objective.ObjectiveDialog = Obj("ObjectiveDialog", active: false);
-        objective.Objanim = new[] { Add<Animator>("ObjectiveAnim").gameObject };
-        objective.Steering = Obj("Steering");
-        objective.LeftButton = Obj("LeftButton");
-        objective.RightButton = Obj("RightButton");
+        Make<ObjectiveDialogScript>("Objective").Objanim = new[] { Add<Animator>("ObjectiveAnim").gameObject };
         return game;
     }
 
@@ -148,6 +150,16 @@ public abstract class EngineTest
     protected static void Play()
     {
         UnityEngine.Object.FindObjectOfType<ObjectiveDialogScript>().OkButtonClicked();
+    }
+
+    /// <summary>
+    /// The background music object, kept through scene loads as its Music script keeps it.
+    /// </summary>
+    protected static void KeptMusic()
+    {
+        GameObject music = Obj("Music");
+        music.tag = "Music";
+        UnityEngine.Object.DontDestroyOnLoad(music);
     }
 
     protected static void Touch(Component trigger, Component other)
