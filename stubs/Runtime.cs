@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; internal set; }
-        public static float time => (float)Engine.clock;
     }
 
     /// <summary>
