@@ -84,24 +84,12 @@ public class DrivingTests : EngineTest
     {
         BusComponentsScript controls = BusControls();
         string Lamps() => (Active("Left-Ind") ? "L" : "") + (Active("right-ind") ? "R" : "") + (controls.indicator.enabled ? "+" : "");
-        controls.emergencyindicatorclicked();
-        Assert.Equal("LR+", Lamps());
-        controls.leftIndicatorclicked();
-        Assert.Equal("L+", Lamps());
-        controls.rightIndicatorclicked();
-        Assert.Equal("R+", Lamps());
-        controls.leftIndicatorclicked();
-        Assert.Equal("L+", Lamps());
-        controls.leftIndicatorclicked();
-        Assert.Equal("", Lamps());
-        controls.rightIndicatorclicked();
-        Assert.Equal("R+", Lamps());
-        controls.emergencyindicatorclicked();
-        Assert.Equal("LR+", Lamps());
-        controls.emergencyindicatorclicked();
-        Assert.Equal("", Lamps());
-        controls.rightIndicatorclicked();
-        Assert.Equal("R+", Lamps());
+        System.Action hazard = controls.emergencyindicatorclicked, left = controls.leftIndicatorclicked, right = controls.rightIndicatorclicked;
+        foreach ((System.Action click, string lamps) in new[] { (hazard, "LR+"), (left, "L+"), (right, "R+"), (left, "L+"), (left, ""), (right, "R+"), (hazard, "LR+"), (hazard, ""), (right, "R+") })
+        {
+            click();
+            Assert.Equal(lamps, Lamps());
+        }
     }
 
     static crashXpDeductionScript Penalties()
@@ -155,8 +143,7 @@ public class DrivingTests : EngineTest
     [Fact]
     public void ResetDialogPausesAndResetsTheBus()
     {
-        Collider player = Add<Collider>("BusBody");
-        player.gameObject.tag = "Player";
+        Collider player = MakePlayer();
         GameFailedScript2 zone = Add<GameFailedScript2>("ResetZone");
         RsetScript reset = Make<RsetScript>("Reset");
         zone.dia = reset.dia;
@@ -177,8 +164,7 @@ public class DrivingTests : EngineTest
     [Fact]
     public void RailwayCrossingRunsTheTrainAndOpensTheGates()
     {
-        Collider player = Add<Collider>("BusBody");
-        player.gameObject.tag = "Player";
+        Collider player = MakePlayer();
         MoveTrain train = Make<MoveTrain>("Crossing");
         OpenBarrier gates = Make<OpenBarrier>("Gates");
         train.train.enabled = train.trainSound.enabled = gates.phatak1.enabled = gates.phatak2.enabled = false;

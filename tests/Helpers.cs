@@ -93,11 +93,12 @@ public abstract class EngineTest
     }
 
     /// <summary>
-    /// The "Level1" scene's shared objects and its GameplayScript with three levels, the bus "Bus1"
+    /// The "Level1" scene at the given CurrentLevel: its shared objects and its GameplayScript with three levels, the bus "Bus1"
     /// and its collider "BusBody"; no frame has run yet.
     /// </summary>
-    protected static GameplayScript Level()
+    protected static GameplayScript Level(int currentLevel = 1)
     {
+        PlayerPrefs.SetInt("CurrentLevel", currentLevel);
         // A level is reached from the main menu, whose start initializes the ads.
         Menu();
         Application.LoadLevel("Level1");
@@ -117,8 +118,7 @@ public abstract class EngineTest
         GameObject bus = Obj("Bus1", game.Buses);
         bus.tag = "Bus";
         bus.AddComponent<Rigidbody>();
-        Player = Add<Collider>("BusBody", bus);
-        Player.gameObject.tag = "Player";
+        Player = MakePlayer(bus);
         game.GameButtons = Many(15, "Button");
         game.Levels = Many(3, "Level");
         game.LevelBusPositions = Many(3, "BusStart", active: false);
@@ -141,6 +141,16 @@ public abstract class EngineTest
     }
 
     protected static Collider Player;
+
+    /// <summary>
+    /// The bus's collider "BusBody", tagged "Player".
+    /// </summary>
+    protected static Collider MakePlayer(GameObject bus = null)
+    {
+        Collider player = Add<Collider>("BusBody", bus);
+        player.gameObject.tag = "Player";
+        return player;
+    }
 
     protected static GameObject Bus => Player.transform.parent.gameObject;
 

@@ -13,7 +13,6 @@ public class LevelTests : EngineTest
     [Fact]
     public void LevelClockCountsDownAndFailsTheLevelOnceAtZero()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         GameplayScript game = Level();
         Run(0.05f);
         Play();
@@ -30,7 +29,6 @@ public class LevelTests : EngineTest
     [Fact]
     public void FailColliderFailsOnceAndAgainAfterARestart()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         PlayerPrefs.SetInt("crash", 150);
         GameplayScript game = Level();
         KeptMusic();
@@ -73,7 +71,6 @@ public class LevelTests : EngineTest
 
     static FailScript3 Escort()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         GameplayScript game = Level();
         FailScript3 escort = Add<FailScript3>("Police");
         escort.gameObject.AddComponent<SWS.splineMove>();
@@ -120,8 +117,7 @@ public class LevelTests : EngineTest
     [Fact]
     public void LevelStartsAtTheChosenLevelWithTheObjectiveShown()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 2);
-        GameplayScript game = Level();
+        GameplayScript game = Level(2);
         game.LevelBusPositions[1].transform.position = new Vector3(5, 0, 7);
         Run(0.05f);
         Assert.True(!Active("Level0") && Active("Level1") && Active("ParkingMarker1Bus0") && !Active("ParkingMarker1Bus1"));
@@ -139,7 +135,6 @@ public class LevelTests : EngineTest
     [Fact]
     public void ObjectiveOkShowsTheControlsAndButtonsThatControlsChooses()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         foreach ((int controls, string steering, string hidden) in new[] { (1, "LeftButton,RightButton", "2"), (2, "Steering", "0,1"), (3, "", "0,1,2") })
         {
             PlayerPrefs.SetInt("Controls", controls);
@@ -157,7 +152,6 @@ public class LevelTests : EngineTest
     [Fact]
     public void PauseMenuStopsTimeAndResumesRestartsOrGoesHome()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         GameplayScript game = Level();
         PauseMenuScript pause = Make<PauseMenuScript>("Pause");
         pause.pauseanim = new[] { Add<Animator>("PauseAnim").gameObject };
@@ -186,7 +180,6 @@ public class LevelTests : EngineTest
     [Fact]
     public void RewardedVideoResumesPlay()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         GameplayScript game = Level();
         Run(0.05f);
         game.VideoButtonClicked();
@@ -202,8 +195,7 @@ public class LevelTests : EngineTest
         PlayerPrefs.SetInt("totalLevels", 3);
         foreach ((int level, int unlocked) in new[] { (1, 3), (3, 4) })
         {
-            PlayerPrefs.SetInt("CurrentLevel", level);
-            GameplayScript game = Level();
+            GameplayScript game = Level(level);
             Run(0.05f);
             game.ShowGameComplete();
             Assert.Equal((unlocked, level + 1), (PlayerPrefs.GetInt("totalLevels"), PlayerPrefs.GetInt("CurrentLevel")));

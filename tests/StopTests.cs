@@ -11,7 +11,6 @@ public class StopTests : EngineTest
     /// </summary>
     static ParkingPositionScript Stop(out Collider[] walkers)
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         Level();
         ParkingPositionScript stop = Make<ParkingPositionScript>("Stop");
         stop.transform.position = new Vector3(10, 0, 20);
@@ -92,7 +91,6 @@ public class FinalStopTests : EngineTest
     [Fact]
     public void FinalStopBoardsTwoPassengersAndCompletesTheLevel()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         Level();
         FinalPositionScript stop = Make<FinalPositionScript>("FinalStop");
         Obj("StopMarker", stop.gameObject);
@@ -137,7 +135,6 @@ public class FinalStopTests : EngineTest
     [Fact]
     public void LeavingAStopBeforeTheGaugeFillsResetsIt()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         Level();
         FinalPositionScript stop = Make<FinalPositionScript>("FinalStop");
         stop.parkingImage.fillAmount = 0;
@@ -155,7 +152,6 @@ public class FinalStopTests : EngineTest
     [Fact]
     public void LevelCompleteBanksCashGivesStarsAndMovesOn()
     {
-        PlayerPrefs.SetInt("CurrentLevel", 1);
         PlayerPrefs.SetInt("crash", 40);
         GameplayScript game = Level();
         KeptMusic();
