@@ -110,6 +110,8 @@ public class BusComponentsScript : MonoBehaviour
     public void leftIndicatorclicked()
     {
         GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+        // Either side's tap ends the hazards, so the next hazard tap turns them on.
+        emergencyindicatorstate = 1;
         if (leftIndicatorState == 1)
         {
             indicator.enabled = true;
@@ -143,6 +145,8 @@ public class BusComponentsScript : MonoBehaviour
     public void rightIndicatorclicked()
     {
         GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+        // As on the left, this tap ends the hazards.
+        emergencyindicatorstate = 1;
         if (rightIndicatorState == 1)
         {
             indicator.enabled = true;

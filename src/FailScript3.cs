@@ -7,6 +7,7 @@ public class FailScript3 : MonoBehaviour
     public GameObject[] Buses;
     public GameObject player;
     public static bool isdis;
+    bool isFailing;
     public GameplayScript Handler;
     // Use this for initialization
     void Start()
@@ -43,6 +44,7 @@ public class FailScript3 : MonoBehaviour
             {
                 this.gameObject.GetComponent<SWS.splineMove>().Stop();
                 isdis = false;
+                isFailing = true;
                 Handler.HideGameButtons();
                 Handler.CrashText.text = "You are far away from police car. Be careful next time.";
                 Invoke("FailDialogEnable", 2f);
@@ -50,12 +52,14 @@ public class FailScript3 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Touching the police car fails the level at once, whatever the distance.
+    /// Touching the police car fails the level at once, whatever the distance, unless a fail is
+    /// already under way.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.GetComponent<Collider>().tag.Equals("Player") && !isFailing)
         {
+            isFailing = true;
             this.gameObject.GetComponent<SWS.splineMove>().Stop();
             isdis = false;
 

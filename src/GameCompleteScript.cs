@@ -15,12 +15,13 @@ public class GameCompleteScript : MonoBehaviour
     void Start()
     {
         music = GameObject.FindGameObjectWithTag("Music");
-        int lvl = PlayerPrefs.GetInt("CurrentLevel");
+        // ShowGameComplete has already advanced CurrentLevel, so the level just cleared is one less.
+        int lvl = PlayerPrefs.GetInt("CurrentLevel") - 1;
         float levelTime = GameplayScript.currentTime;
         // Must run before the read below, since it writes the stars for this level.
         StarClass.SetStars(lvl, levelTime, star1, star2, star3);
 
-        int lvll = PlayerPrefs.GetInt("CurrentLevel");
+        int lvll = PlayerPrefs.GetInt("CurrentLevel") - 1;
         int starscurrent = PlayerPrefs.GetInt("level" + lvll + "stars");
         print(starscurrent);
         // starscurrent above stars.Length throws an index error.

@@ -7,6 +7,7 @@ using UnityEngine;
 public class Music : MonoBehaviour
 {
     int soundOnOff;
+    bool isKept;
     public GameObject music;
     void Update()
     {
@@ -17,12 +18,13 @@ public class Music : MonoBehaviour
             music.GetComponent<AudioSource>().enabled = true;
             GameObject[] obj = GameObject.FindGameObjectsWithTag("Music");
             // When a music object already exists from an earlier scene, this copy destroys itself
-            // so the track does not play twice.
-            if (obj.Length > 1)
+            // so the track does not play twice; the kept one stays.
+            if (obj.Length > 1 && !isKept)
             {
                 Destroy(this.gameObject);
             }
             DontDestroyOnLoad(this.gameObject);
+            isKept = true;
         }
         else if(soundOnOff==2)
         {

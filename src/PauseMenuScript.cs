@@ -23,6 +23,7 @@ public class PauseMenuScript : MonoBehaviour {
 
     public void ShowPauseDailog()
     {
+        CancelInvoke("dia");
         PauseDialog.SetActive(true);
         foreach (GameObject anim in pauseanim)
         {
@@ -42,6 +43,7 @@ public class PauseMenuScript : MonoBehaviour {
         // Time is restored before the Close animation runs, since an animator driven by scaled
         // time would stall at a time scale of zero.
         Time.timeScale = 1;
+        CancelInvoke("time");
         foreach (GameObject anim in pauseanim)
         {
             anim.GetComponent<Animator>().SetBool("Close", true);

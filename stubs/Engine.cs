@@ -25,7 +25,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
+            // As in Unity, what a frame destroys goes at the end of that frame.
+            if (Engine.inFrame)
+            {
+                Engine.doomed.Add(obj);
+            }
+            else if (obj is GameObject go)
             {
                 go.DestroyTree();
             }
@@ -236,6 +241,11 @@ namespace UnityEngine
             Engine.Schedule(this, methodName, Engine.clock + time, -1);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.Cancel(this, methodName);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.Schedule(this, methodName, Engine.clock + time, repeatRate);
@@ -303,6 +313,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Invocation> invokes = new List<Invocation>();
+        internal static readonly List<Object> doomed = new List<Object>();
+        internal static bool inFrame;
         internal static double clock;
         static long order;
 
@@ -313,8 +325,14 @@ namespace UnityEngine
             invokes.Add(new Invocation(due, order++, target, method, repeatRate));
         }
 
+        internal static void Cancel(MonoBehaviour target, string method)
+        {
+            invokes.RemoveAll(i => i.target == target && i.method == method);
+        }
+
         internal static void Frame(float seconds)
         {
+            inFrame = true;
             Time.deltaTime = seconds * Time.timeScale;
             Input.BeginFrame();
             List<MonoBehaviour> waking = behaviours.Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList();
@@ -351,6 +369,9 @@ namespace UnityEngine
                 }
                 Call(due.target, due.method);
             }
+            inFrame = false;
+            doomed.ForEach(Object.Destroy);
+            doomed.Clear();
             Input.EndFrame();
         }
 

@@ -168,6 +168,10 @@ public class LevelTests : EngineTest
         Assert.True(game.GameButtons[0].activeSelf);
         Run(0.5f);
         Assert.False(Active("PauseDialog"));
+        pause.PauseButtonClicked();
+        pause.ResumeButtonClicked();
+        Run(1);
+        Assert.Equal(1f, Time.timeScale);
         PlayerPrefs.SetInt("crash", 70);
         pause.RestartButtonClicked();
         Assert.Equal((0, "Level1"), (PlayerPrefs.GetInt("crash"), Application.loadedLevelName));

@@ -170,7 +170,7 @@ public class FinalStopTests : EngineTest
         Assert.True(game.GameCompleteDialog.activeSelf);
         Run(0.7f);
         Assert.Equal(0f, Time.timeScale);
-        Assert.True(Active("Star2"));
+        Assert.True(Active("Star2") && PlayerPrefs.GetInt("level1stars") == 3);
         GameCompleteScript complete = game.GameCompleteDialog.GetComponent<GameCompleteScript>();
         complete.NextButtonClicked();
         Assert.Equal(("Level1", 1f), (Application.loadedLevelName, Time.timeScale));
