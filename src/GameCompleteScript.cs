@@ -21,7 +21,7 @@ public class GameCompleteScript : MonoBehaviour
         // Must run before the read below, since it writes the stars for this level.
         StarClass.SetStars(lvl, levelTime, star1, star2, star3);
 
-        int lvll = PlayerPrefs.GetInt("CurrentLevel") - 1;
+        int lvll = lvl;
         int starscurrent = PlayerPrefs.GetInt("level" + lvll + "stars");
         print(starscurrent);
         // starscurrent above stars.Length throws an index error.

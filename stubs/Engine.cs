@@ -350,8 +350,7 @@ namespace UnityEngine
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
-            // Newest first, so a fresh copy of a kept object meets the original before that one runs.
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started).Reverse().ToList())
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started).ToList())
             {
                 if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
